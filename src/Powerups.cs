@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+[Serializable]
+public class Powerups : MonoBehaviour
+{
+    // Use this for initialization
+
+    public Powerups()
+    {
+    }
+
+    public void Start()
+    {
+    }
+
+    // Update is called once per frame
+    public void Update()
+    {
+    }
+
+    public void OnTriggerEnter(Collider col)
+    {
+        // Destroys whatever enters, with no tag check, unlike Collection.
+        Object.Destroy(col.gameObject);
+    }
+}
