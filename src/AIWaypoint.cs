@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 /// <summary>
 /// Racer that steers along the waypoint array, turns 90 degrees at waypoints marked as turns, and
