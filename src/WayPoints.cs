@@ -43,9 +43,8 @@ public class WayPoints : UnityEngine.MonoBehaviour
 
 	public virtual void Awake()
 	{
-		// Only a start-flagged marker without next is registered; if several qualify, the last one
-		// to wake wins.
-		if (!((UnityEngine.Object)next) && isStart)
+		// Any start-flagged marker is registered; if several qualify, the last one to wake wins.
+		if (isStart)
 		{
 			start = this;
 		}
