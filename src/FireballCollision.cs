@@ -27,7 +27,7 @@ public class FireballCollision : MonoBehaviour
         if (col.gameObject.layer == LayerMask.NameToLayer("Bounds") ||
             col.gameObject.layer == LayerMask.NameToLayer("Turtles"))
         {
-            var blast = (GameObject) Instantiate(explosion, transform.position, Quaternion.identity);
+            var blast = Instantiate(explosion, transform.position, Quaternion.identity);
             Destroy(gameObject);
             // The explosion object is removed one second after it spawns.
             Destroy(blast, 1);

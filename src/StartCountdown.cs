@@ -34,13 +34,13 @@ public class StartCountdown : UnityEngine.MonoBehaviour
 		while (countDown > 0)
 		{
 			guiCountDown.text = System.Convert.ToString(countDown);
-			yield return new UnityEngine.WaitForSeconds((float)1);
+			yield return new UnityEngine.WaitForSeconds(1);
 			countDown--;
 		}
 		guiCountDown.enabled = false;
 		guiGo.enabled = true;
 		guiGo.text = "GO!";
-		yield return new UnityEngine.WaitForSeconds((float)1);
+		yield return new UnityEngine.WaitForSeconds(1);
 		guiGo.enabled = false;
 	}
 

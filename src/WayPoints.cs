@@ -53,12 +53,12 @@ public class WayPoints : UnityEngine.MonoBehaviour
 	public virtual void OnDrawGizmos()
 	{
 		UnityEngine.Gizmos.color = UnityEngine.Color.red;
-		UnityEngine.Gizmos.DrawCube(transform.position, new UnityEngine.Vector3((float)10, (float)10, (float)10));
+		UnityEngine.Gizmos.DrawCube(transform.position, new UnityEngine.Vector3(10, 10, 10));
 	}
 
 	public virtual void OnDrawGizmosSelected()
 	{
-		if ((UnityEngine.Object)next)
+		if (next)
 		{
 			UnityEngine.Gizmos.color = UnityEngine.Color.red;
 			UnityEngine.Gizmos.DrawLine(transform.position, next.transform.position);
