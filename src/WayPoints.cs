@@ -38,7 +38,7 @@ public class WayPoints : UnityEngine.MonoBehaviour
 	{
 		// Within 6 units of this marker the car aims at the next one instead, so next must be set
 		// on any marker a car can reach.
-		return (!(UnityEngine.Vector3.Distance(transform.position, position) >= 6)) ? next.transform.position : transform.position;
+		return UnityEngine.Vector3.Distance(transform.position, position) < 6 ? next.transform.position : transform.position;
 	}
 
 	public virtual void Awake()
