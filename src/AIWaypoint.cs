@@ -133,7 +133,7 @@ public class AIWaypoint : MonoBehaviour
                 }
             }
 
-            Debug.Log(string.Empty + currentWaypoint + ", " + direction.magnitude);
+            Debug.Log(currentWaypoint + ", " + direction.magnitude);
 
             // Each check needs the flag on the current waypoint's script and the 50-unit distance.
             // The right-turn check also needs an index different from LTurnWP, and the left-turn
@@ -158,7 +158,6 @@ public class AIWaypoint : MonoBehaviour
     public System.Collections.IEnumerator Rotate()
     {
         rotating = true;
-        var axis = new Vector3(0, 1, 0);
         float rotAngle = 0;
         float totalRot = 0;
 
@@ -170,7 +169,7 @@ public class AIWaypoint : MonoBehaviour
         {
             rotAngle = Mathf.SmoothStep(0, 1, rotateSpeed*Time.deltaTime);
             totalRot += rotAngle;
-            transform.Rotate(axis, rotAngle*angle);
+            transform.Rotate(Vector3.up, rotAngle*angle);
             yield return null;
         }
         // Snaps to the starting yaw plus angle, which removes the overshoot from the stepped loop.
