@@ -120,6 +120,7 @@ public class AIWaypoint : MonoBehaviour
                 {
                     velocity = direction.normalized*speed;
                 }
+                rigidbody.velocity = velocity;
             }
             else
             {
@@ -129,7 +130,7 @@ public class AIWaypoint : MonoBehaviour
                     currentWaypoint = 0;
                 else
                 {
-                    Vector3 velocity = Vector3.zero;
+                    rigidbody.velocity = Vector3.zero;
                 }
             }
 

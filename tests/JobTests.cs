@@ -130,7 +130,7 @@ public class JobTests
         Engine.RunSeconds(3);
         Assert.Equal(0, racer.transform.position.z);
         Engine.RunSeconds(1);
-        Assert.True(racer.transform.position.z > 4);
+        Assert.True(racer.transform.position.z > 60);
         Assert.Equal(0, racer.transform.rotation.eulerAngles.y, 1);
         Engine.RunSeconds(0.5f);
         Assert.Equal(yaw, racer.transform.rotation.eulerAngles.y, 1);
