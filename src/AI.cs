@@ -65,7 +65,7 @@ public class AI : MonoBehaviour
     {
         // Integer division: 3 fruits add 1, and a single fruit adds nothing.
         if (moveable)
-            transform.position = transform.position + transform.forward*(forwardSpeed + num_of_fruits/2);
+            transform.position = transform.position + transform.forward*(forwardSpeed + num_of_fruits/2)*Time.deltaTime;
     }
 
     public void UpdateWithTargetPosition(Vector3 target)

@@ -109,8 +109,8 @@ public class JobTests
         Engine.Run(1);
         Assert.Equal(0, racer.transform.position.x);
         Engine.Run(1);
-        Assert.Equal(6, racer.transform.position.x, 3);
-        Engine.Run(20);
+        Assert.Equal(0.1f, racer.transform.position.x, 3);
+        Engine.RunSeconds(10);
         Assert.DoesNotContain("Exception", output.ToString());
         Assert.Equal(first.transform.position, first.CalculateTargetPosition(new Vector3(24, 0, 0)));
         Assert.Equal(second.transform.position, first.CalculateTargetPosition(new Vector3(24.1f, 0, 0)));
