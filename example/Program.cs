@@ -89,10 +89,9 @@ public static class Levels
         var far = Box("far waypoint", 500, 0, 0).AddComponent<WayPoints>();
         racer = Box("AIWaypoint racer", -100, 0, 2);
         racer.AddComponent<Rigidbody>();
-        racer.AddComponent<Powerups>();
         // Slot 0 is filled with the racer itself on Awake.
         racer.AddComponent<AIWaypoint>().waypoint = new[] {null, turn.gameObject, far.gameObject};
-        Box("power-up box", -100, 3, 1, true).AddComponent<PowerUp>();
+        Box("power-up box", -100, 3, 1, true).AddComponent<PowerUp>().gameObject.AddComponent<Powerups>();
         Box("wall", -90, 5, 4).layer = LayerMask.NameToLayer("Bounds");
 
         // The player fires along its forward from the spawn point ahead of it at the turtle.

@@ -22,7 +22,7 @@ public class Powerups : MonoBehaviour
 
     public void OnTriggerEnter(Collider col)
     {
-        // Destroys whatever enters, with no tag check, unlike Collection.
-        Object.Destroy(col.gameObject);
+        // Whatever enters collects the power-up, with no tag check, unlike Collection.
+        Object.Destroy(gameObject);
     }
 }

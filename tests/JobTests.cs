@@ -206,8 +206,11 @@ public class JobTests
     }
 
     [Fact]
-    public void Powerups_destroys_whatever_it_enters()
+    public void A_power_up_is_collected_by_what_enters_it()
     {
-        Assert.Equal(new[] {false, false, false}, Entered<Powerups>());
+        var racer = Box("racer", 0, 0, 2).AddComponent<Rigidbody>();
+        var powerUp = Box("power-up", 0, 0, 1, true).AddComponent<Powerups>();
+        Engine.Run(1);
+        Assert.Equal((false, true), ((bool) powerUp, (bool) racer));
     }
 }
