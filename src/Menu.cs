@@ -39,7 +39,7 @@ public class Menu : MonoBehaviour
         theFirstMenu();
     }
 
-    public void Main()
+    public void Awake()
     {
         audio.Play();
     }

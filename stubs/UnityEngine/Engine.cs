@@ -71,8 +71,6 @@ public static class Engine
         {
             b.woken = true;
             Send(b, "Awake");
-            // The load-time code of scripts first written in UnityScript.
-            Send(b, "Main");
         }
         foreach (var b in Behaviours().Where(b => b.enabled && !b.started))
         {
