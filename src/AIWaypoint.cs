@@ -41,6 +41,7 @@ public class AIWaypoint : MonoBehaviour
 
     public float temp;
     public float wallSpeed;
+    private int wallsTouched;
     public int num_of_fruits;
     public Transform lowestGroundObject;
     public Transform respawnPosition;
@@ -183,8 +184,9 @@ public class AIWaypoint : MonoBehaviour
     {
         if (collision.gameObject.layer == LayerMask.NameToLayer("Bounds"))
         {
-            // Saves the speed so OnCollisionExit can restore it after wallSpeed is applied.
-            temp = forwardSpeed;
+            // Saves the speed at the first wall; OnCollisionExit restores it when the last is left.
+            if (wallsTouched++ == 0)
+                temp = forwardSpeed;
             forwardSpeed = wallSpeed;
 
             if (moveable)
@@ -203,7 +205,8 @@ public class AIWaypoint : MonoBehaviour
     {
         if (collision.gameObject.layer == LayerMask.NameToLayer("Bounds"))
         {
-            forwardSpeed = temp;
+            if (--wallsTouched == 0)
+                forwardSpeed = temp;
         }
     }
 }
