@@ -91,8 +91,8 @@ public static class Levels
         racer.AddComponent<Rigidbody>();
         // Slot 0 is filled with the racer itself on Awake.
         racer.AddComponent<AIWaypoint>().waypoint = new[] {null, turn.gameObject, far.gameObject};
-        Box("power-up box", -100, 3, 1, true).AddComponent<PowerUp>().gameObject.AddComponent<Powerups>();
-        Box("wall", -90, 5, 4).layer = LayerMask.NameToLayer("Bounds");
+        Box("power-up box", -95, 0, 1, true).AddComponent<PowerUp>().gameObject.AddComponent<Powerups>();
+        Box("wall", -60, 0, 4).layer = LayerMask.NameToLayer("Bounds");
 
         // The player fires along its forward from the spawn point ahead of it at the turtle.
         var fireball = Engine.Prefab(Box("fireball", 0, 0, 1));
